@@ -6,11 +6,6 @@ using LitJson;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public enum TuiChuType{
-	HengPing,
-	ShuPing
-}
-
 /// <summary>
 /// Receives calls from the native app side and forwards requests back to it through the Java object
 /// held by Manager; it also drives scene loading and the screen layout.

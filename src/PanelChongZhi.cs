@@ -2,13 +2,9 @@
  * Wires two buttons while the panel is active: one calls UnityShowPayController on
  * PersistentManager<IOS>.Instance, the other deactivates this GameObject.
  */
-using Cross;
-using Cross.Class;
-using Service;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CallGo.UnityAPI;
 
 public class PanelChongZhi : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Net.Core;
 using LitJson;
 
 /// <summary>
@@ -19,6 +18,7 @@ public class VrOnline_TencentGroup : MonoBehaviour
     public void SetConnectPanel()
     {
         Debug.LogError("----------设置聊天室失败窗口");
+        this.gameObject.SetActive(true);
         UIManager<VRLiveManager>.Instance.vrOnLine_CaiDan.gameObject.SetActive(false);
         Loading.SetActive(false);
         btn_ChongShi.gameObject.SetActive(true);

@@ -81,12 +81,12 @@ public class VrOnline_VisiterList : MonoBehaviour {
         
         if (ListNum > 0)
         {
-            // Moving back shows pictures starting at ListNum times five, then decrements.
+            // Moving back shows the previous five pictures, then decrements.
             if ((ListNum - 1) * 5 < All_VisiterPic.Count)
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[ListNum * 5 + i]);
+                    PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[(ListNum - 1) * 5 + i]);
                 }
                 ListNum--;
             }
@@ -103,21 +103,21 @@ public class VrOnline_VisiterList : MonoBehaviour {
     //观众列表向前翻
     public void NextVisiterList()
     {
-        // Moving forward draws the page at the current ListNum and then increments, so with 12
+        // Moving forward draws the page after the current ListNum and then increments, so with 12
         // viewers pages begin at 0, 5 and 10.
-        if ((ListNum+1)*5 < All_VisiterPic.Count)
+        if ((ListNum+2)*5 <= All_VisiterPic.Count)
         {
             for (int i = 0; i < 5; i++)
             {
-                PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[ListNum*5+i]);
+                PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[(ListNum+1)*5+i]);
             }
             ListNum++;
         }
-        else if (ListNum * 5   < All_VisiterPic.Count)
+        else if ((ListNum + 1) * 5 < All_VisiterPic.Count)
         {
-            for (int i = 0; i < All_VisiterPic.Count - ListNum * 5; i++)
+            for (int i = 0; i < All_VisiterPic.Count - (ListNum + 1) * 5; i++)
             {
-                PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[ListNum * 5 + i]);
+                PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[(ListNum + 1) * 5 + i]);
             }
 
             ListNum++;
