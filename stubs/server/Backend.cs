@@ -14,6 +14,8 @@ public class Backend
 {
     /// <summary>Every balance starts at 0; recharging is the native pay screen's.</summary>
     public readonly Dictionary<string, int> Balances = new Dictionary<string, int>();
+    /// <summary>The paths of the pictures asked for, in the order they were asked.</summary>
+    public readonly List<string> Requests = new List<string>();
     readonly Dictionary<string, HashSet<string>> viewers = new Dictionary<string, HashSet<string>>();
     readonly Dictionary<string, Dictionary<string, int>> given = new Dictionary<string, Dictionary<string, int>>();
     readonly string folder = AppContext.BaseDirectory;
@@ -27,7 +29,7 @@ public class Backend
         lock (Balances)
         {
             data = JsonNode.Parse(File.ReadAllText(Path.Combine(folder, "data.json")));
-            Balances.Clear(); viewers.Clear(); given.Clear();
+            Balances.Clear(); viewers.Clear(); given.Clear(); Requests.Clear();
         }
     }
 
@@ -48,7 +50,15 @@ public class Backend
         listener.BeginGetContext(OnRequest, null);
         HttpListenerResponse response = context.Response;
         byte[] body;
-        lock (Balances) body = Answer(context.Request.Url, response);
+        try
+        {
+            lock (Balances) body = Answer(context.Request.Url, response);
+        }
+        catch (Exception e)
+        {
+            response.StatusCode = 500;
+            body = Encoding.UTF8.GetBytes(e.Message);
+        }
         response.ContentLength64 = body.Length;
         response.OutputStream.Write(body, 0, body.Length);
         response.Close();
@@ -64,6 +74,7 @@ public class Backend
         if (path.Contains("/pic/") || path.Contains("/static/"))
         {
             response.ContentType = path.EndsWith(".png") ? "image/png" : "application/octet-stream";
+            Requests.Add(path);
             return File.ReadAllBytes(Path.Combine(folder, "blank.png"));
         }
         if (path.Contains("/video/") || path.Contains("/live/"))
@@ -80,7 +91,7 @@ public class Backend
         {
             case "getUnityLiveList": return Json(LiveRooms().Select(r => new { id = r.Key, title = (string)r.Value["title"], coverpic = Pic("cover", r.Key) }));
             case "getOnlineList": return LivePage(int.Parse(query["p"]), response);
-            case "getGiftList": return Json(new { body = new { code = "1", msg = "", gift = Gifts().Select(g => new { id = (int)g["id"], name = (string)g["name"], logo = Pic("gift", (string)g["id"]), price = (int)g["price"], isTask = (int)g["isTask"] }) } });
+            case "getGiftList": return Json(new { body = new { code = "1", msg = "", gift = Gifts().Select(g => new { id = (int)g["id"], name = (string)g["name"], logo = Pic("gift", g["id"].ToString()), price = (int)g["price"], isTask = (int)g["isTask"] }) } });
             case "getAccount": return Json(new { body = new { code = "1", message = "", amount = Balance(uid).ToString() } });
             case "getChatList": return Json(new { body = new { code = "1", msg = "", list = data["phrases"].AsArray().Select(p => new { content = (string)p }) } });
         }
@@ -98,7 +109,7 @@ public class Backend
             case "getOnlineNum": return Json(new { body = new { code = "1", msg = "", onlineNumber = Online(lid) } });
             case "getTask": return Json(new { body = new { code = "1", msg = "", task = room["tasks"].AsArray().Select(t => Task(lid, t)) } });
             case "sendGift":
-                JsonNode gift = Gifts().First(g => (string)g["id"] == query["giftId"]);
+                JsonNode gift = Gifts().First(g => g["id"].ToString() == query["giftId"]);
                 int price = (int)gift["price"];
                 if (Balance(uid) < price) return Json(new { body = new { code = "0", message = "余额不足" } });
                 Balances[uid] = Balance(uid) - price;
