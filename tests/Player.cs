@@ -85,6 +85,11 @@ public abstract class Player : IDisposable
     protected void Enter(string root, string lid = "109")
     {
         Run(Init(root == "/VRLive" ? "2" : "3", lid));
+        Playing(root);
+    }
+
+    protected void Playing(string root)
+    {
         Until(() => Shown(root) && Stream(root) == MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING && !Shown(root + "/Loading"));
     }
 
