@@ -44,7 +44,7 @@ public static class Commands
         return go;
     }
 
-    /// <summary>Every active text, and each active image's picture size, by path.</summary>
+    /// <summary>Every active text, each active image's picture size and each player's state, by path.</summary>
     public static string Screen()
     {
         System.Text.StringBuilder text = new System.Text.StringBuilder();
@@ -56,6 +56,8 @@ public static class Commands
             Image image = go.GetComponent<Image>();
             Sprite sprite = image == null ? null : image.overrideSprite ?? image.sprite;
             if (image != null) text.AppendLine(Engine.PathOf(go) + ": " + (sprite == null ? "[no picture]" : "[" + sprite.texture.width + "x" + sprite.texture.height + "]"));
+            MediaPlayerCtrl media = go.GetComponent<MediaPlayerCtrl>();
+            if (media != null) text.AppendLine(Engine.PathOf(go) + ": " + media.GetCurrentState() + " " + media.m_strFileName + " at " + media.GetSeekPosition() + " ms");
         }
         return text.ToString();
     }

@@ -16,8 +16,10 @@ public class StartTests : Player
         Assert.Equal(type == "1", manager.Downloading.activeSelf);
         Assert.Equal(type != "1", manager.PanelWait.activeSelf);
         Assert.Equal(type == "3", manager.PanelShuPinWait.activeSelf);
+        Assert.Equal(type == "1" ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait, Screen.orientation);
         Until(() => Shown(root));
         Assert.Equal(scene, manager.scenceNum);
+        Until(() => Screen.orientation == (type == "3" ? ScreenOrientation.Portrait : ScreenOrientation.LandscapeLeft));
         Assert.Equal(type == "1" ? "109" : "110", Live.init_Info.lid);
         Assert.Equal("t", Live.init_Info.token);
         Until(() => manager.CarVr.VRModeEnabled == (type != "3"));
