@@ -48,9 +48,8 @@ public static class Commands
     public static string Screen()
     {
         System.Text.StringBuilder text = new System.Text.StringBuilder();
-        foreach (GameObject go in Engine.AllObjects(true))
+        foreach (GameObject go in Engine.AllObjects())
         {
-            if (!go.activeInHierarchy) continue;
             Text label = go.GetComponent<Text>();
             if (label != null && label.enabled) text.AppendLine(Engine.PathOf(go) + ": " + label.text);
             Image image = go.GetComponent<Image>();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// What the VR and the portrait live rooms share: the loading panel and the stream, whose first
-/// frame hides the loading panel.
+/// What the VR and the portrait live rooms share: the loading panel, the stream, whose first
+/// frame hides the loading panel, and filling the room.
 /// </summary>
 public class LiveRoomManager<T> : UIManager<T> where T : MonoBehaviour
 {
@@ -26,6 +26,18 @@ public class LiveRoomManager<T> : UIManager<T> where T : MonoBehaviour
         scrMedia.OnVideoFirstFrameReady -= HideLoading;
         scrMedia.OnVideoFirstFrameReady += HideLoading;
         scrMedia.Load(url);
+    }
+
+    /// <summary>
+    /// Host info, oneself among the visitors, the visitor list and the tasks.
+    /// </summary>
+    protected void InitRoom(VrOnline_ZhuBoInfo zhuBoInfo, VrOnline_VisiterList visiterList)
+    {
+        LiveManager live = PersistentManager<LiveManager>.Instance;
+        zhuBoInfo.SetMasterInfo(live.master_Info.headpic, live.master_Info.nickname, live.liveInfo.onlineNumber, int.Parse(live.master_Info.id));
+        PersistentManager<ChatManager>.Instance.AddVisiterMessage_MySelf();
+        visiterList.InitVisiterList(live.memberList);
+        StartCoroutine(PersistentManager<WWWManager>.Instance.SendTaskPost());
     }
 
     void HideLoading()

@@ -37,11 +37,7 @@ public class ShuPinCanvas : LiveRoomManager<ShuPinCanvas>
     //主播信息、观众、任务
     public void Init()
     {
-        LiveManager live = PersistentManager<LiveManager>.Instance;
-        zhuBoInfo.SetMasterInfo(live.master_Info.headpic, live.master_Info.nickname, live.liveInfo.onlineNumber, int.Parse(live.master_Info.id));
-        PersistentManager<ChatManager>.Instance.AddVisiterMessage_MySelf();
-        visiterList.InitVisiterList(live.memberList);
-        StartCoroutine(PersistentManager<WWWManager>.Instance.SendTaskPost());
+        InitRoom(zhuBoInfo, visiterList);
     }
 
     //退出直播间

@@ -31,12 +31,8 @@ public class VRLiveManager : LiveRoomManager<VRLiveManager>
     //主播信息、观众、任务、常用语、余额
     public void InitVrLineManager()
     {
-        LiveManager live = PersistentManager<LiveManager>.Instance;
         WWWManager www = PersistentManager<WWWManager>.Instance;
-        vrOnLine_ZhuBoInfo.SetMasterInfo(live.master_Info.headpic, live.master_Info.nickname, live.liveInfo.onlineNumber, int.Parse(live.master_Info.id));
-        PersistentManager<ChatManager>.Instance.AddVisiterMessage_MySelf();
-        vrOnLine_VisiterList.InitVisiterList(live.memberList);
-        StartCoroutine(www.SendTaskPost());
+        InitRoom(vrOnLine_ZhuBoInfo, vrOnLine_VisiterList);
         StartCoroutine(www.SendNormalChatPost());
         StartCoroutine(www.SendAccountPost(www.GetAccountUrl()));
     }

@@ -123,21 +123,21 @@ namespace UnityEngine
         static List<MonoBehaviour> ActiveBehaviours()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in AllObjects(true))
+            foreach (GameObject go in AllObjects())
                 foreach (Component c in go.components)
                     if (c is MonoBehaviour b && b.enabled) list.Add(b);
             return list;
         }
 
-        /// <summary>Every object, depth first; only the active ones when asked.</summary>
-        public static IEnumerable<GameObject> AllObjects(bool activeOnly)
+        /// <summary>Every active object, depth first.</summary>
+        public static IEnumerable<GameObject> AllObjects()
         {
             Stack<Transform> stack = new Stack<Transform>();
             for (int i = roots.Count - 1; i >= 0; i--) stack.Push(roots[i].transform);
             while (stack.Count > 0)
             {
                 Transform t = stack.Pop();
-                if (t.go.destroyed || (activeOnly && !t.go.activeSelf_)) continue;
+                if (t.go.destroyed || !t.go.activeSelf_) continue;
                 yield return t.go;
                 for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
             }

@@ -11,11 +11,12 @@ public class Cardboard : MonoBehaviour
     public bool VRModeEnabled { get; set; }
 
     /// <summary>Turns the view, and the head under it, back to straight ahead.</summary>
-    public void Recenter()
+    public void Recenter() { Straighten(transform); }
+
+    static void Straighten(Transform t)
     {
-        foreach (GameObject go in Engine.AllObjects(false))
-            for (Transform t = go.transform; t != null; t = t.parent)
-                if (t == transform) { go.transform.rotation = Quaternion.identity; break; }
+        t.rotation = Quaternion.identity;
+        foreach (Transform child in t) Straighten(child);
     }
 }
 

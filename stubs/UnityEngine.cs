@@ -46,7 +46,7 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in Engine.AllObjects(true))
+            foreach (GameObject go in Engine.AllObjects())
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c)) return c;
             return null;
@@ -108,7 +108,7 @@ namespace UnityEngine
             string[] parts = path.TrimStart('/').Split('/');
             if (parts.Length == 1 && !path.StartsWith("/"))
             {
-                foreach (GameObject go in Engine.AllObjects(true)) if (go.name == path) return go;
+                foreach (GameObject go in Engine.AllObjects()) if (go.name == path) return go;
                 return null;
             }
             foreach (GameObject root in Engine.roots.ToArray())
@@ -379,7 +379,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Engine.AllObjects(true))
+                foreach (GameObject go in Engine.AllObjects())
                     if (go.tag == "MainCamera" && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
                 return null;
             }
