@@ -32,7 +32,7 @@ public static class Commands
                 Console.Write(Screen());
                 break;
             default:
-                Engine.SendMessage(parts[0], parts.Length > 1 ? parts[1] : string.Empty, parts.Length > 2 ? parts[2] : null);
+                Engine.SendMessage(parts[0], parts.Length > 1 ? parts[1] : string.Empty, parts.Length > 2 ? parts[2] : string.Empty);
                 break;
         }
     }

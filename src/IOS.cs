@@ -202,6 +202,7 @@ public class IOS : PersistentManager<IOS>
 		if (value.Equals (string.Empty)) {
 			return;
 		}
+		PersistentManager<LiveManager>.Instance.account_Info.userAccount = int.Parse(value);
 		if (PersistentManager<LiveManager>.Instance.acAccount != null) {
 			// Throws FormatException if the balance string is not an integer, so the native side
 			// must send plain digits.

@@ -32,7 +32,7 @@ public class VrOnline_SongLiWu : MonoBehaviour {
         {
             if (isMe)
             {
-                giftQueue.Insert(0, value);
+                giftQueue.Insert(1, value);
                 return;
             }
             else

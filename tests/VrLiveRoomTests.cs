@@ -46,6 +46,8 @@ public class VrLiveRoomTests : Player
     [Fact]
     public void MessagesReachTheFeedTheVisitorsAndTheGiftQueue()
     {
+        Run("IOS Receive_Message");
+        Assert.Empty(Engine.Exceptions);
         Run("IOS Receive_Message {\"type\":\"chat\",\"groupId\":\"@TGS#2A109\",\"userId\":\"2001\",\"userName\":\"小明\",\"userPic\":\"\",\"content\":\"主播好\"}");
         Run("IOS Receive_Message {\"type\":\"chat\",\"groupId\":\"@OTHER\",\"userId\":\"2001\",\"userName\":\"小明\",\"userPic\":\"\",\"content\":\"别的群\"}");
         Assert.Equal(new[] { "<color=#33ccff>小明</color> <color=#ffffff>主播好</color>" }, Feed(Ui + "/Chat"));
@@ -60,10 +62,13 @@ public class VrLiveRoomTests : Player
         Run(GiftLine("2001", "鲜花"));
         Run(GiftLine("2002", "掌声"));
         Assert.EndsWith("送了1个掌声</color>", Feed(Ui + "/Chat").Last());
+        Run(GiftLine(Self, "蛋糕"));
         Assert.Equal("送了一个鲜花", Text(Ui + "/GiftFeed/Gift(Clone)/GiftName"));
         Wait(0.5);
         Assert.Single(Find(Ui + "/GiftFeed").transform.Cast<Transform>(), t => t.gameObject.activeSelf);
         Until(() => Find(Ui + "/GiftFeed").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) == 2);
+        Assert.Equal(new[] { "送了一个鲜花", "送了一个蛋糕" }, Find(Ui + "/GiftFeed").transform.Cast<Transform>()
+            .Where(t => t.gameObject.activeSelf).Select(t => t.Find("GiftName").GetComponent<UnityEngine.UI.Text>().text));
         Until(() => Live.account_Info.userAccount == 7);
     }
 
@@ -97,8 +102,11 @@ public class VrLiveRoomTests : Player
     public void TheAccountAmountShowsInTheGiftList()
     {
         OpenGiftList();
+        Server.Balances[Self] = 5;
         Run("IOS Receive_AccountAmount 88");
         Assert.Equal("账户余额：88", Text(Ui + "/GiftList/Balance"));
+        Run("click " + Ui + "/GiftList/Item0/Send");
+        Until(() => Text(Ui + "/GiftList/Balance") == "账户余额：4");
     }
 
     [Fact]
