@@ -34,7 +34,7 @@ public class VrOnline_PanelLoading : MonoBehaviour
     public void Reload()
     {
         Debug.LogError("XXXXX Reload");
-        // Reload restarts the whole scene at build index 1 rather than retrying a single request.
-        PersistentManager<IOS>.Instance.StartScene(1);
+        // Reload restarts the room's own scene rather than retrying a single request.
+        PersistentManager<IOS>.Instance.StartScene(PersistentManager<Manager>.Instance.scenceNum);
     }
 }

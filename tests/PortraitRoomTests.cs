@@ -77,6 +77,9 @@ public class PortraitRoomTests : Player
     {
         Run(Init("3", "999"));
         Until(() => Text("/ShuPin/Loading/Content") == "直播间不存在");
-        Assert.True(Shown("/ShuPin/Loading/Reload"));
+        Run("click /ShuPin/Loading/Reload");
+        Until(() => Text("/ShuPin/Loading/Content") == "请稍后，主播即将登场...");
+        Until(() => Text("/ShuPin/Loading/Content") == "直播间不存在");
+        Assert.False(PersistentManager<Manager>.Instance.CarVr.VRModeEnabled);
     }
 }
