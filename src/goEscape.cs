@@ -15,7 +15,7 @@ public class goEscape : MonoBehaviour {
             Debug.LogError("XXXXXXXX  Escape Script");
             Application.Quit();
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");//UnityPlayer为导出的类名
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("UnityPlayerActivity");
+            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("onBackPressed");
         }
 	}

@@ -39,7 +39,12 @@ namespace UnityEngine
         {
             return (ReturnType)NativeApp.Called(methodName, args, typeof(ReturnType));
         }
-        public FieldType GetStatic<FieldType>(string fieldName) { return (FieldType)(object)new AndroidJavaObject(fieldName); }
+        /// <summary>UnityPlayer's one static field, the activity; any other field throws, as on a device.</summary>
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            if (fieldName != "currentActivity") throw new Exception("java.lang.NoSuchFieldError: " + className + "." + fieldName);
+            return (FieldType)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
