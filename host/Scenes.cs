@@ -121,7 +121,6 @@ public static class Scenes
     static void Roam()
     {
         GameObject root = Root("Roam");
-        Pic(Add<GetLiveList>(root, "LiveList"), "LPanel");
         LoadImage pictures = Add<LoadImage>(root, "Pictures");
         for (int i = 0; i < 8; i++) pictures.lstimage.Add(Pic(pictures, "Img" + i));
         Test1 test = Add<Test1>(root, "Test");
@@ -350,6 +349,8 @@ public static class Scenes
         pager.pre_btn = Btn(pager, "Pre").GetComponent<Image>();
         pager.next_btn = Btn(pager, "Next").GetComponent<Image>();
         pager.videolist_Panel = list;
+
+        Pic(Add<GetLiveList>(menu, "LiveList"), "LPanel");
 
         Loading loading = vr.loading = Add<Loading>(menu, "Loading");
         loading.loading = Go("Spinner", loading);

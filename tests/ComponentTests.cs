@@ -55,10 +55,21 @@ public class ComponentTests : Player
     }
 
     [Fact]
-    public void TheLiveListBuildsAPanelWithACoverForEachLiveRoom()
+    public void TheLiveListBuildsAPanelWithACoverForEachLiveRoomOrShowsTheTip()
     {
-        Until(() => Commands.Screen().Contains("/Roam/LiveList/Live panel1: [4x4]"));
-        Assert.False(Shown("/Roam/LiveList/Live panel2"));
+        Run(Init("1", "109"));
+        Until(() => Commands.Screen().Contains("/VRMenu/Menu/LiveList/Live panel1: [4x4]"));
+        Assert.False(Shown("/VRMenu/Menu/LiveList/Live panel2"));
+
+        Server.Stop();
+        try
+        {
+            Run(Init("1", "109"));
+            Until(() => Shown("/VRMenu/Tip") && Engine.Exceptions.Count > 0);
+            Assert.Equal("网络连接失败，请检查网络后重试", Text("/VRMenu/Tip/Text"));
+            Assert.DoesNotContain(Engine.Exceptions, e => e is System.NullReferenceException);
+        }
+        finally { Server.Start(Port); }
     }
 
     [Fact]

@@ -17,6 +17,7 @@ using Xunit;
 public abstract class Player : IDisposable
 {
     protected static readonly Backend Server = new Backend();
+    protected static readonly int Port;
     protected const string Self = "1000000";
     protected readonly List<string> Log = new List<string>();
 
@@ -24,10 +25,10 @@ public abstract class Player : IDisposable
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        Port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Server.Start(port);
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+        Server.Start(Port);
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port);
     }
 
     protected Player()
