@@ -202,11 +202,11 @@ public class IOS : PersistentManager<IOS>
 		if (value.Equals (string.Empty)) {
 			return;
 		}
+		// Throws FormatException if the balance string is not an integer, so the native side
+		// must send plain digits.
 		PersistentManager<LiveManager>.Instance.account_Info.userAccount = int.Parse(value);
 		if (PersistentManager<LiveManager>.Instance.acAccount != null) {
-			// Throws FormatException if the balance string is not an integer, so the native side
-			// must send plain digits.
-			PersistentManager<LiveManager>.Instance.acAccount.Invoke (int.Parse(value));
+			PersistentManager<LiveManager>.Instance.acAccount.Invoke (PersistentManager<LiveManager>.Instance.account_Info.userAccount);
 		}
 	}
 
