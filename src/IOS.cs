@@ -364,7 +364,7 @@ public class IOS : PersistentManager<IOS>
 	void Unity_ShowHUD(string value){
 	}
 	void Unity_DismissHUD(){
-		PersistentManager<Manager>.Instance.AndroidJo.Call ("Unity_ShowHUD");
+		PersistentManager<Manager>.Instance.AndroidJo.Call ("Unity_DismissHUD");
 	}
 
 	void Unity_ShowKeyboardView(){

@@ -37,6 +37,14 @@ public class StartTests : Player
     }
 
     [Fact]
+    public void DismissingTheHudAsksTheNativeAppToDismissIt()
+    {
+        Run("IOS UnityDismissHUD");
+        Assert.True(Native("Unity_DismissHUD"));
+        Assert.False(Native("Unity_ShowHUD"));
+    }
+
+    [Fact]
     public void ExitAndTheBackButtonLeaveEachScene()
     {
         Run(Init("1", "109"));
