@@ -97,7 +97,7 @@ public class VrOnline_LiWuLieBiao : MonoBehaviour
 
     void NextPage()
     {
-        if (pageNow == pageCount)
+        if (pageNow >= pageCount)
         {
             return;
         }

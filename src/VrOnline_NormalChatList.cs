@@ -108,7 +108,7 @@ public class VrOnline_NormalChatList : MonoBehaviour
 
     public void NextPage()
     {
-        if (nowPage == pageCount)
+        if (nowPage >= pageCount)
         {
             return;
         }

@@ -98,7 +98,7 @@ public class VrOnline_RenWu : MonoBehaviour
 
     public void NextTask()
     {
-        if (nowPage == pageCount)
+        if (nowPage >= pageCount)
         {
             return;
         }

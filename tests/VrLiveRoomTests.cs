@@ -136,6 +136,16 @@ public class VrLiveRoomTests : Player
     [Fact]
     public void TheGiftListPagesTwelveAtATime()
     {
+        Server.Stop();
+        try
+        {
+            Run("click " + Ui + "/Menu/Gift");
+            Until(() => Text(Ui + "/GiftList/Page") == "1/0页");
+            Run("click " + Ui + "/GiftList/Next");
+            Assert.Equal("1/0页", Text(Ui + "/GiftList/Page"));
+            Run("click " + Ui + "/GiftList/Close");
+        }
+        finally { Server.Start(Port); }
         OpenGiftList();
         Assert.Equal("1/2页", Text(Ui + "/GiftList/Page"));
         Assert.True(Shown(Ui + "/GiftList/Item11"));
@@ -212,6 +222,13 @@ public class VrLiveRoomTests : Player
         Run("click " + Ui + "/Talk/Phrases/Item1");
         Assert.Contains(NativeApp.Calls, c => c.StartsWith("Unity_SendMessage") && c.Contains("\\u98CE\\u666F\\u771F\\u7F8E"));
         Assert.EndsWith("风景真美</color>", Feed(Ui + "/Chat").Last());
+
+        Run("IOS Clear");
+        Run("click " + Ui + "/Talk/Phrases/Voice");
+        Run("click " + Ui + "/Talk/Voice/Phrases");
+        Run("click " + Ui + "/Talk/Phrases/Next");
+        Assert.Equal("1/1页", Text(Ui + "/Talk/Phrases/Page"));
+        Assert.False(Shown(Ui + "/Talk/Phrases/Item0"));
     }
 
     [Fact]
