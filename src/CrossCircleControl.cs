@@ -168,6 +168,11 @@ public class CrossCircleControl : MonoBehaviour {
             }
             else
             {
+                if (RayCheckObj() != rayCaseGB)
+                {
+                    OnCrossCircleClose();
+                    timer = 0;
+                }
                 rayCaseGB = RayCheckObj();
                 TimeFlag = 1;
 

@@ -22,6 +22,8 @@ public class ComponentTests : Player
         Wait(1.5);
         Assert.Equal(1, clicks);
         Until(() => Text("/VRMenu/Menu/List/Tile0/Title") == "风景1");
+        Run("gaze /VRMenu/Menu/Categories/Cat0");
+        Until(() => Text("/VRMenu/Menu/List/Tile0/Title") == "全景视频1");
         Run("gaze none");
         Wait(0.1);
         Assert.False(Circle.GvrReticlePointerLoadCircle.enabled);
