@@ -97,7 +97,7 @@ public class CrossCircleControl : MonoBehaviour {
 		if (isHideAutoOpen) {
 
 			if (HeadGo.transform.rotation.x>-0.4f&&HeadGo.transform.rotation.x<0.1f) {
-				if (HeadGo.transform.rotation.y>-0.4f&&HeadGo.transform.rotation.y>0.3f){
+				if (HeadGo.transform.rotation.y>-0.4f&&HeadGo.transform.rotation.y<0.3f){
 
 					PersistentManager<Manager>.Instance.CircleControl.SetCircle (false,false);
 					return;
