@@ -298,7 +298,7 @@ public class GetVideoList : MonoBehaviour
                     string path = dir + filename + "." + allmime[1];
 
                     File.WriteAllBytes(path, www.bytes);
-                    Texture2D tex = Resources.Load<Texture2D>(filename);
+                    Texture2D tex = www.texture;
                     Sprite sprite = null;
                     if (tex != null)
                     {

@@ -82,7 +82,7 @@ public class LoadImage : MonoBehaviour
                     }
                     File.WriteAllBytes(newpath, www.bytes);//把文件保存到制定的目录里  
 
-                    Texture2D tempTex = Resources.Load<Texture2D>(imgname);
+                    Texture2D tempTex = www.texture;
                     Sprite s = null;
                     if (tempTex != null)
                     {

@@ -74,9 +74,12 @@ public class ComponentTests : Player
         finally { Server.Start(Port); }
     }
 
-    [Fact]
-    public void LoadImageFillsItsImagesFromAPageOfTheVideoList()
+    [Theory]
+    [InlineData("image/png")]
+    [InlineData("image/x-png")]
+    public void LoadImageFillsItsImagesFromAPageOfTheVideoList(string type)
     {
+        Server.PictureType = type;
         Run("gui 开始加载图片");
         Until(() => Commands.Screen().Contains("/Roam/Pictures/Img7: [4x4]"));
     }

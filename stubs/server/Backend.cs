@@ -16,6 +16,8 @@ public class Backend
     public readonly Dictionary<string, int> Balances = new Dictionary<string, int>();
     /// <summary>The paths of the pictures asked for, in the order they were asked.</summary>
     public readonly List<string> Requests = new List<string>();
+    /// <summary>The type the pictures are served as; a test may set another.</summary>
+    public string PictureType;
     readonly Dictionary<string, HashSet<string>> viewers = new Dictionary<string, HashSet<string>>();
     readonly Dictionary<string, Dictionary<string, int>> given = new Dictionary<string, Dictionary<string, int>>();
     readonly string folder = AppContext.BaseDirectory;
@@ -30,6 +32,7 @@ public class Backend
         {
             data = JsonNode.Parse(File.ReadAllText(Path.Combine(folder, "data.json")));
             Balances.Clear(); viewers.Clear(); given.Clear(); Requests.Clear();
+            PictureType = "image/png";
         }
     }
 
@@ -73,7 +76,7 @@ public class Backend
         response.ContentType = "application/json";
         if (path.Contains("/pic/") || path.Contains("/static/"))
         {
-            response.ContentType = path.EndsWith(".png") ? "image/png" : "application/octet-stream";
+            response.ContentType = path.EndsWith(".png") ? PictureType : "application/octet-stream";
             Requests.Add(path);
             return File.ReadAllBytes(Path.Combine(folder, "blank.png"));
         }
