@@ -59,8 +59,9 @@ public class VideoControl : MonoBehaviour
         scrMedia.UnLoad();
         scrMedia.m_strFileName = url;
         scrMedia.Load(url);
-        // Play is subscribed on every call and never removed here, so each call to this method
-        // adds one more Play handler to OnReady.
+        // Play is removed before it is subscribed, so OnReady holds one Play handler however
+        // many videos are played.
+        scrMedia.OnReady -= Play;
         scrMedia.OnReady += Play;
         InitVideoListen();
     }
@@ -84,6 +85,7 @@ public class VideoControl : MonoBehaviour
     }
     public void RemoveVideoListen()
     {
+        scrMedia.OnVideoError -= OnError;
         scrMedia.OnVideoFirstFrameReady -= VideoInit;
         scrMedia.OnEnd -= PlayNext;//设置视频结束时的委托
     }
