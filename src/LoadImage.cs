@@ -102,7 +102,7 @@ public class LoadImage : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("id", "123");
-        w = new WWW("http://media.example/www/dynamic.php?mod=mob&ctl=videoList&act=getunity&category=38&vtype=hd&p=" + page + "&s=8&subcategoryid=" + cid + "&filterVip=0", form);
+        WWW w = new WWW("http://media.example/www/dynamic.php?mod=mob&ctl=videoList&act=getunity&category=38&vtype=hd&p=" + page + "&s=8&subcategoryid=" + cid + "&filterVip=0", form);
         Debug.LogError("XXXX" + w.url);
         while (!w.isDone)
         {
