@@ -50,6 +50,7 @@ public class GetLiveList : MonoBehaviour
         {
             UIManager<VrManager>.Instance.ShowTip();
             Debug.LogError(w.error);
+            yield break;
         }
 
         JsonData jd = JsonMapper.ToObject(w.text);

@@ -67,9 +67,10 @@ public class ComponentTests : Player
         try
         {
             Run(Init("1", "109"));
-            Until(() => Shown("/VRMenu/Tip") && Engine.Exceptions.Count > 0);
+            Until(() => Shown("/VRMenu/Tip"));
+            Wait(0.5);
             Assert.Equal("网络连接失败，请检查网络后重试", Text("/VRMenu/Tip/Text"));
-            Assert.DoesNotContain(Engine.Exceptions, e => e is System.NullReferenceException);
+            Assert.Empty(Engine.Exceptions);
         }
         finally { Server.Start(Port); }
     }
