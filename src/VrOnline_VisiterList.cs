@@ -58,13 +58,17 @@ public class VrOnline_VisiterList : MonoBehaviour {
         {
             All_VisiterPic.Add(PersistentManager<LiveManager>.Instance.memberList[a].headpic);
         }
-        // Fewer than five viewers fill only that many slots, leaving the rest with their previous
-        // images.
+        // Fewer than five viewers fill only that many slots; the rest go back to their own
+        // picture.
         if (All_VisiterPic.Count < 5)
         {
             for (int i = 0; i < All_VisiterPic.Count; i++)
             {
                 PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[i]);
+            }
+            for (int i = All_VisiterPic.Count; i < 5; i++)
+            {
+                visiterPic[i].overrideSprite = null;
             }
         }
         else
@@ -118,6 +122,10 @@ public class VrOnline_VisiterList : MonoBehaviour {
             for (int i = 0; i < All_VisiterPic.Count - (ListNum + 1) * 5; i++)
             {
                 PersistentManager<WWWManager>.Instance.SetAsyncImage(visiterPic[i], All_VisiterPic[(ListNum + 1) * 5 + i]);
+            }
+            for (int i = All_VisiterPic.Count - (ListNum + 1) * 5; i < 5; i++)
+            {
+                visiterPic[i].overrideSprite = null;
             }
 
             ListNum++;
