@@ -68,11 +68,12 @@ public class GetVideoList : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("id", "123");
+        long tm = GetTimeStamp(true);
 
         WWW w = new WWW("http://api.sso.vrvideo.example/www/dynamic.php?ctl=user&mod=glasses&act=addUser&plat=" +
                         plat + "&devid=" + GetDeviceInfo() + "&pay=" + pay + "&&pcode=" + pcode +
-                        "&version=" + version + "&tm=" + GetTimeStamp(true) + "&key=" +
-                        Md5Sum(GetDeviceInfo() + "_" + GetTimeStamp(true) + "_" + ENCRYPT_KEY_REGIST), form);
+                        "&version=" + version + "&tm=" + tm + "&key=" +
+                        Md5Sum(GetDeviceInfo() + "_" + tm + "_" + ENCRYPT_KEY_REGIST), form);
         while (!w.isDone)
         {
             yield return new WaitForEndOfFrame();
