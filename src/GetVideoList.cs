@@ -253,11 +253,11 @@ public class GetVideoList : MonoBehaviour
 
 
 
-    IEnumerator LoadImage(int _i, string _imagedate)
+    IEnumerator LoadImage(int _i, string _imageUrl)
     {
         Image image = videoPanel[_i].pic.GetComponent<Image>();
 
-        WWW www = new WWW(_imagedate);
+        WWW www = new WWW(_imageUrl);
 
         yield return www;
 

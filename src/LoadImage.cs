@@ -24,25 +24,25 @@ public class LoadImage : MonoBehaviour
         }
     }
 
-    public void O(int i, string date)
+    public void StartDownLoad(int i, string url)
     {
-        StartCoroutine(DownLoad(i, date));
+        StartCoroutine(DownLoad(i, url));
     }
 
     //协程进行图片的下载  
-    IEnumerator DownLoad(int _i, string _imagedate)
+    IEnumerator DownLoad(int _i, string _imageUrl)
     {
 
         Image image = instance.lstimage[_i].GetComponent<Image>();
-        WWW www = new WWW(_imagedate);
+        WWW www = new WWW(_imageUrl);
         yield return www;
         if (string.IsNullOrEmpty(www.error))
         {
-            string lang = www.responseHeaders["CONTENT-TYPE"];
-            string[] langs = lang.Split('/');
-            if (langs[0] == "image")  //判断是否为图片  
+            string mymime = www.responseHeaders["CONTENT-TYPE"];
+            string[] allmime = mymime.Split('/');
+            if (allmime[0] == "image")  //判断是否为图片  
             {
-                if (langs[1].ToLower() == "png" || langs[1].ToLower() == "jpeg" || langs[1].ToLower() == "jpg")
+                if (allmime[1].ToLower() == "png" || allmime[1].ToLower() == "jpeg" || allmime[1].ToLower() == "jpg")
                 {
                     //图片是JPG、PNG时的解决方法
 
@@ -69,7 +69,7 @@ public class LoadImage : MonoBehaviour
                     {
                         Directory.CreateDirectory(path);
                     }
-                    string ext = langs[1];
+                    string ext = allmime[1];
                     if (ext.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                     {
                         yield break;
@@ -139,15 +139,15 @@ public class LoadImage : MonoBehaviour
     public class MyThread
     {
         public int _i;
-        public string _imagedate;
-        public MyThread(int i, string imagedate)
+        public string _imageUrl;
+        public MyThread(int i, string imageUrl)
         {
             _i = i;
-            _imagedate = imagedate;
+            _imageUrl = imageUrl;
         }
         public void DownLoadImage()
         {
-            LoadImage.instance.O(_i, _imagedate);
+            LoadImage.instance.StartDownLoad(_i, _imageUrl);
         }
     }
 }

@@ -37,10 +37,10 @@ public class Test1 : MonoBehaviour {
 
 
 
-    public IEnumerator LoadHeadPicImage (Image image, string _imagedate)
+    public IEnumerator LoadHeadPicImage (Image image, string _imageUrl)
     {
        
-        WWW www = new WWW(_imagedate);
+        WWW www = new WWW(_imageUrl);
         yield return www;
        
         // On a failed download nothing below runs and the Image keeps its current look.
