@@ -37,7 +37,7 @@ public class CrossCircleOnClick : MonoBehaviour {
         float Progress = 0;
         Vector3 LCenter = UnityEngine.Camera.main.WorldToScreenPoint(Ldir);
         Vector3 RCenter = UnityEngine.Camera.main.WorldToScreenPoint(Rdir);
-        Vector3 Center = new Vector3((float)(UnityEngine.Camera.main.pixelWidth / 2), (float)(UnityEngine.Camera.main.pixelHeight / 2), 0);
+        Vector3 Center = new Vector3(UnityEngine.Camera.main.pixelWidth / 2, UnityEngine.Camera.main.pixelHeight / 2, 0);
         Progress = (Center.x - LCenter.x) / (RCenter.x - LCenter.x);
         UIManager<VrManager>.Instance.videoControlPanel.scrMedia.SetSeekBarValue(Progress);
         slider.value = Progress;

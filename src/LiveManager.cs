@@ -97,7 +97,7 @@ public class LiveManager : PersistentManager<LiveManager> {
 			memberList.Clear ();
 			listVisiterIcon.Clear ();
 
-			int memberCount = int.Parse (json ["body"] ["memberList"].Count.ToString ());
+			int memberCount = json ["body"] ["memberList"].Count;
 			
 			// Above 30 members only the first 26 are kept; a count from 1 to 30 is kept whole, so
 			// 31 gives 26 and 30 gives 30.
@@ -246,7 +246,7 @@ public class LiveManager : PersistentManager<LiveManager> {
 		string code = json ["body"] ["code"].ToString();
 		string message = json ["body"] ["msg"].ToString();
 
-		int giftCount = int.Parse(json ["body"] ["gift"].Count.ToString());
+		int giftCount = json ["body"] ["gift"].Count;
 
 		gift_Info_list.Clear ();
 		for (int i = 0; i < giftCount; i++) {
@@ -307,7 +307,7 @@ public class LiveManager : PersistentManager<LiveManager> {
 		if (code.Equals ("0")) {
 			Debug.LogError ("---------------NoTask");
 		} else {
-			int taskCount = int.Parse (json ["body"] ["task"].Count.ToString ());
+			int taskCount = json ["body"] ["task"].Count;
 
 			Task_Vr_Info_List.Clear ();
 

@@ -271,11 +271,11 @@ public class VideoControl : MonoBehaviour
     }
     public void SetVideoAllTime()
     {
-        allTime.text = TransTimeSecondIntToString(scrMedia.GetDuration()).ToString();
+        allTime.text = TransTimeSecondIntToString(scrMedia.GetDuration());
     }
     public void SetVideoCurrentTime(long value)
     {
-        currentTime.text = TransTimeSecondIntToString(value).ToString();
+        currentTime.text = TransTimeSecondIntToString(value);
     }
     public void SetSlidervalue(float value)
     {

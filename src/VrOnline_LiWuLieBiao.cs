@@ -39,7 +39,7 @@ public class VrOnline_LiWuLieBiao : MonoBehaviour
         StartCoroutine(PersistentManager<WWWManager>.Instance.SendAccountPost(PersistentManager<WWWManager>.Instance.GetAccountUrl()));
         // Page count rounds up. For example, 25 gifts give 3 pages and 12 gifts give 1 page. An
         // empty list gives 0 pages.
-        pageCount = Mathf.CeilToInt((float)info.Count / (float)12);
+        pageCount = Mathf.CeilToInt((float)info.Count / 12);
         pageNow = 1;
         PageText.text = "1/" + pageCount.ToString() + "页";
 

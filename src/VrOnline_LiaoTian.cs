@@ -16,7 +16,7 @@ public class VrOnline_LiaoTian : MonoBehaviour
     public void MessageShow(ChatMessageStruce info)
     {
         Debug.LogError("-------------------------   MessageShow ");
-        duihuaCell tempItem = Instantiate(messageUIModel.gameObject as GameObject).GetComponent<duihuaCell>();
+        duihuaCell tempItem = Instantiate(messageUIModel.gameObject).GetComponent<duihuaCell>();
         tempItem.gameObject.SetActive(true);
         tempItem.transform.SetParent(messageUIModel.gameObject.transform.parent);
         tempItem.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -57,7 +57,7 @@ public class VrOnline_NormalChatList : MonoBehaviour
         chatCount = chatInfo.Count;
         // For example, 7 phrases give 3 pages. Zero phrases give 0 pages, while the label still
         // reads 1/1.
-        pageCount = Mathf.CeilToInt((float)chatCount / (float)3);
+        pageCount = Mathf.CeilToInt((float)chatCount / 3);
         nowPage = 1;
         Debug.LogError("XXXXXXXXXXXXXXXXXXXXXXXX  init  count = " + chatCount);
         // Three or fewer phrases fit on a single page, so the label is fixed and only that many
@@ -68,7 +68,7 @@ public class VrOnline_NormalChatList : MonoBehaviour
             for (int i = 0; i < chatCount; i++)
             {
                 normalChatItemList[i].gameObject.SetActive(true);
-                normalChatItemList[i].SetNorChatItem(chatInfo[i].ToString());
+                normalChatItemList[i].SetNorChatItem(chatInfo[i]);
             }
         }
         else
@@ -77,7 +77,7 @@ public class VrOnline_NormalChatList : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 normalChatItemList[i].gameObject.SetActive(true);
-                normalChatItemList[i].SetNorChatItem(chatInfo[i].ToString());
+                normalChatItemList[i].SetNorChatItem(chatInfo[i]);
             }
         }
     }

@@ -94,7 +94,7 @@ public class VrOnline_PublicChat : MonoBehaviour
     void SendContent()
     {
         // Sends whatever text is currently shown, as a chat message.
-        PersistentManager<ChatManager>.Instance.SendMessageToTecent_ToJson(MessageEnum.chat, speachContent.text.ToString());
+        PersistentManager<ChatManager>.Instance.SendMessageToTecent_ToJson(MessageEnum.chat, speachContent.text);
         ContentSpeachPanel();
     }
 

@@ -49,7 +49,7 @@ public class VrOnline_RenWu : MonoBehaviour
 
         // For example, 5 tasks give 3 pages, and the last page shows 1 task. Zero tasks give 0
         // pages.
-        pageCount = Mathf.CeilToInt((float)taskCount / (float)2);
+        pageCount = Mathf.CeilToInt((float)taskCount / 2);
         nowPage = 1;
         // Two or fewer tasks fit on one page, so the label is fixed at 1/1.
         if (taskCount < 3)

@@ -43,7 +43,7 @@ public class VrOnline_SongLiWu : MonoBehaviour {
     }
     public void SendGiftFromQueue()
     {
-        VrOnline_Gift tempItem = Instantiate(vrOnlinegiftModel.gameObject as GameObject).GetComponent<VrOnline_Gift>();
+        VrOnline_Gift tempItem = Instantiate(vrOnlinegiftModel.gameObject).GetComponent<VrOnline_Gift>();
         tempItem.gameObject.SetActive(true);
         tempItem.transform.SetParent(vrOnlinegiftModel.gameObject.transform.parent);
         // The Y scale starts at 0, and the relative DOScaleY grows it to 1.
