@@ -32,22 +32,15 @@ public class ChatManager : PersistentManager<ChatManager> {
     public void SendGiftToTecent_ToJson(VisiterSendGiftInfo info)
     {
         JsonData json = new JsonData();
-        string type = MessageEnum.GiftMessage.ToString();
-        string Nickname = info.Nickname;
-        string Uid = info.Uid;
-        string Headpic = info.Headpic;
-        string GiftName = info.GiftName;
-        string GiftLogo = info.GiftLogo;
-
-        json["type"] = type;
+        json["type"] = MessageEnum.GiftMessage.ToString();
         json["groupId"] = PersistentManager<LiveManager>.Instance.liveInfo.groupId;
 
         json["Content"] = new JsonData();
-        json["Content"]["Nickname"] = Nickname;
-        json["Content"]["Uid"] = Uid;
-        json["Content"]["Headpic"] = Headpic;
-        json["Content"]["GiftName"] = GiftName;
-        json["Content"]["GiftLogo"] = GiftLogo;
+        json["Content"]["Nickname"] = info.Nickname;
+        json["Content"]["Uid"] = info.Uid;
+        json["Content"]["Headpic"] = info.Headpic;
+        json["Content"]["GiftName"] = info.GiftName;
+        json["Content"]["GiftLogo"] = info.GiftLogo;
         PersistentManager<IOS>.Instance.Receive_Message(json.ToJson());
         PersistentManager<IOS>.Instance.UnitySendMessage(json.ToJson());
     }
@@ -122,16 +115,11 @@ public class ChatManager : PersistentManager<ChatManager> {
         else if (type == MessageEnum.GiftMessage.ToString())
         {
             VisiterSendGiftInfo info = new VisiterSendGiftInfo();
-            string Nickname = json["Content"]["Nickname"].ToString();
-            string Uid = json["Content"]["Uid"].ToString();
-            string Headpic = json["Content"]["Headpic"].ToString();
-            string GiftName = json["Content"]["GiftName"].ToString();
-            string GiftLogo = json["Content"]["GiftLogo"].ToString();
-            info.Nickname = Nickname;
-            info.Uid = Uid;
-            info.Headpic = Headpic;
-            info.GiftName = GiftName;
-            info.GiftLogo = GiftLogo;
+            info.Nickname = json["Content"]["Nickname"].ToString();
+            info.Uid = json["Content"]["Uid"].ToString();
+            info.Headpic = json["Content"]["Headpic"].ToString();
+            info.GiftName = json["Content"]["GiftName"].ToString();
+            info.GiftLogo = json["Content"]["GiftLogo"].ToString();
 
             StartCoroutine(PersistentManager<WWWManager>.Instance.SendAccountPost(PersistentManager<WWWManager>.Instance.GetAccountUrl()));
             StartCoroutine(PersistentManager<WWWManager>.Instance.SendTaskPost());
@@ -140,7 +128,7 @@ public class ChatManager : PersistentManager<ChatManager> {
 
             PersistentManager<ChatManager>.Instance.Message(info.Nickname, PersistentManager<Manager>.Instance.Color_LiWuTiShi_Title, "送了1个" + info.GiftName, PersistentManager<Manager>.Instance.Color_LiWuTiShi_Content, info.Headpic);
 
-            if (Uid.Equals(PersistentManager<LiveManager>.Instance.user_Info.uid))
+            if (info.Uid.Equals(PersistentManager<LiveManager>.Instance.user_Info.uid))
             {
                 if (PersistentManager<Manager>.Instance.scenceNum == 2)
                 {

@@ -182,8 +182,7 @@ public class GetVideoList : MonoBehaviour
             {
                 videoPanel[i].isLiveVideo = true;
             }
-            Text exTxt = videoPanel[i].title.GetComponent<Text>();
-            exTxt.text = videoPanel[i].title_str;
+            videoPanel[i].title.GetComponent<Text>().text = videoPanel[i].title_str;
             videoPanel[i].index = i;
             videoPanel[i].acPlayVideo += PlayeVideo;
         }
@@ -238,8 +237,7 @@ public class GetVideoList : MonoBehaviour
             videoPanel[i].isLiveVideo = false;
             videoPanel[i].vid = int.Parse(jd["data"][i]["id"].ToString());
             videoPanel[i].title_str = jd["data"][i]["name_cn"].ToString();
-            Text exTxt = videoPanel[i].title.GetComponent<Text>();
-            exTxt.text = videoPanel[i].title_str;
+            videoPanel[i].title.GetComponent<Text>().text = videoPanel[i].title_str;
             videoPanel[i].index = i;
             videoPanel[i].acPlayVideo += PlayeVideo;
         }

@@ -11,10 +11,6 @@ public class PanelChongZhi : MonoBehaviour
     public Button btn_chongzhi;
     public Button btn_Close;
 
-    public PanelChongZhi()
-    {
-    }
-
     private void OnEnable()
     {
         btn_chongzhi.onClick.AddListener(ChongZhi);
