@@ -1,4 +1,4 @@
-// Jobs 28 to 34: the gaze pointer and the other components.
+// The gaze pointer and the other components.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

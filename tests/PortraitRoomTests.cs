@@ -1,4 +1,4 @@
-// Job 21: the portrait live room (scene 2), driven by the native app's lines.
+// The portrait live room (scene 2), driven by the native app's lines.
 using System.Linq;
 using UnityEngine;
 using Xunit;

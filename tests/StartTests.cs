@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 10: the native app opens each scene, leaves it, and enters the VR live room.
+// The native app opens each scene, leaves it, and enters the VR live room.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 3 to 9 and 11 to 20: the VR live room, driven by the native app's lines and gaze clicks.
+// The VR live room, driven by the native app's lines and gaze clicks.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

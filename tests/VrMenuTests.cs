@@ -1,4 +1,4 @@
-// Jobs 22 to 27: the VR menu's categories and pages, and the video player.
+// The VR menu's categories and pages, and the video player.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
