@@ -136,7 +136,7 @@ namespace UMP.Wrappers
 	// Descriptor meta changed
 	internal struct media_meta_changed
 	{
-		public lib_meta meta_type;
+		public libvlc_meta_t meta_type;
 	};
 
 	// Descriptor media parsed changed
@@ -197,7 +197,7 @@ namespace UMP.Wrappers
 	// Descriptor of media status change
 	internal struct media_state_changed
 	{
-		public lib_state new_state;
+		public libvlc_state_t new_state;
 	};
 
 	internal struct media_subitem_added

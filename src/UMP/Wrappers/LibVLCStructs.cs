@@ -71,15 +71,15 @@ namespace UMP.Wrappers
 	/// Default sequential layout must match the native record, so reordering type, p_obj or
 	/// MediaDescriptor would misread every event.
 	/// </summary>
-	internal struct lib_event_struct
+	internal struct libvlc_event_t
 	{
 		#region Fields
 
 		/// <summary>
-		/// Decides which union member is valid; for example lib_MediaPlayerTimeChanged pairs with
+		/// Decides which union member is valid; for example libvlc_MediaPlayerTimeChanged pairs with
 		/// media_player_time_changed.new_time.
 		/// </summary>
-		public lib_event type;
+		public libvlc_event_e type;
 		public IntPtr p_obj;
 
 		public MediaDescriptorUnion MediaDescriptor;
